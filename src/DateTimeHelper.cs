@@ -1,0 +1,28 @@
+using System;
+using System.Globalization;
+
+namespace Jalbebex.Common.DeviceIntergration
+{
+    /// <summary>
+    /// Parses timestamps from device replies, turning blank or malformed input into null rather
+    /// than an exception.
+    /// </summary>
+    public static class DateTimeHelper
+    {
+        public static DateTime? ParseUtcExact(string format, string data)
+        {
+            if (string.IsNullOrWhiteSpace(data))
+            {
+                return null;
+            }
+            DateTime dateTime;
+            // AssumeLocal marks a string without an offset as local time, so the result has Kind
+            // Local; the format must match the input exactly under the invariant culture.
+            if (!DateTime.TryParseExact(data, format, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out dateTime))
+            {
+                return null;
+            }
+            return dateTime;
+        }
+    }
+}
