@@ -40,4 +40,21 @@ namespace Jalbebex.Common.DeviceIntergration.HidScards
         public int dwProtocol;
         public int cbPciLength;
     }
+
+    /// <summary>
+    /// WinSCard's SCARD_READERSTATEW, passed to SCardGetStatusChange: the reader name, user data,
+    /// the state the caller knows and the state the reader reports, and the card's ATR.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    internal struct ReaderState
+    {
+        [MarshalAs(UnmanagedType.LPWStr)]
+        public string Reader;
+        public IntPtr UserData;
+        public CardState CurrentState;
+        public CardState EventState;
+        public int AtrLength;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 36)]
+        public byte[] Atr;
+    }
 }
