@@ -343,8 +343,7 @@ namespace Jalbebex.Common.DeviceIntergration.Fiscals
             if (lastItem.Quantity > 1)
             {
                 // Removal comes first so the two replacement items are the only copies of this
-                // position. Only ItemId, name, price, quantity, pre-discount price and Agent are
-                // carried over; tax, marking and payment kind fall back to defaults.
+                // position. Both keep every field of the item but price and quantity.
                 request.Check.CheckItems.Remove(lastItem);
 
                 DivideLastCheckItem(lastItem, diff, true);
@@ -367,11 +366,9 @@ namespace Jalbebex.Common.DeviceIntergration.Fiscals
             decimal itemPrice = firstPart ? checkItem.ItemPrice : Math.Round(checkItem.ItemPrice + diff, 2);
             decimal itemQuantity = firstPart ? checkItem.Quantity - 1 : 1;
 
-            FiscalCheckItem newItem = new FiscalCheckItem(checkItem.ItemId, checkItem.ItemName, itemPrice, checkItem.ItemPriceBeforeDiscount)
-            {
-                Quantity = itemQuantity,
-                Agent = checkItem.Agent
-            };
+            FiscalCheckItem newItem = JsonConvert.DeserializeObject<FiscalCheckItem>(JsonConvert.SerializeObject(checkItem));
+            newItem.ItemPrice = itemPrice;
+            newItem.Quantity = itemQuantity;
 
             request.Check.CheckItems.Add(newItem);
         }

@@ -65,11 +65,6 @@ namespace Jalbebex.Common.DeviceIntergration.Fiscals.Emulator
                 }
             }
 
-            // The number is used up before validation, so a rejected receipt still advances the
-            // counter.
-            response.FiscalCheckNo = (_checkNo++).ToString();
-            response.TerminalId = "1234567";
-
             Log.Info(request);
 
 
@@ -90,6 +85,10 @@ namespace Jalbebex.Common.DeviceIntergration.Fiscals.Emulator
                     throw new FiscalCommunicationException("Сумма оплат и позиций чека не совпадает");
                 }
             }
+
+            // The number is taken once the checks pass, so a rejected receipt uses up none.
+            response.FiscalCheckNo = (_checkNo++).ToString();
+            response.TerminalId = "1234567";
 
             return response;
         }
