@@ -16,9 +16,9 @@ namespace Jalbebex.Common.DeviceIntergration
                 return null;
             }
             DateTime dateTime;
-            // AssumeLocal marks a string without an offset as local time, so the result has Kind
-            // Local; the format must match the input exactly under the invariant culture.
-            if (!DateTime.TryParseExact(data, format, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out dateTime))
+            // A string without an offset is read as UTC and kept in UTC, so the result has Kind
+            // Utc; the format must match the input exactly under the invariant culture.
+            if (!DateTime.TryParseExact(data, format, CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal, out dateTime))
             {
                 return null;
             }

@@ -37,9 +37,9 @@ namespace Jalbebex.Common.DeviceIntergration
 
             try
             {
-                // Passing true frees any old content at ptr first; freshly allocated memory holds
-                // garbage, so this is only harmless for structs without reference fields.
-                Marshal.StructureToPtr(str, ptr, true);
+                // False: freshly allocated memory holds garbage, not an old structure whose
+                // pointers could be freed.
+                Marshal.StructureToPtr(str, ptr, false);
                 Marshal.Copy(ptr, arr, 0, size);
                 return arr;
             }

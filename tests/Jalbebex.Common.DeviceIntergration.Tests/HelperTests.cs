@@ -1,6 +1,9 @@
+using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
+using Jalbebex.Common.DeviceIntergration.Fiscals;
 using Xunit;
 
 namespace Jalbebex.Common.DeviceIntergration.Tests
@@ -26,6 +29,14 @@ namespace Jalbebex.Common.DeviceIntergration.Tests
             public byte Code;
             public short Length;
             public int Number;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct Named
+        {
+            public int Code;
+            public long Id;
+            public string Name;
         }
 
         [Fact]
@@ -62,6 +73,43 @@ namespace Jalbebex.Common.DeviceIntergration.Tests
             var header = MarshalHelper.ByteArrayToStructure<Header>(bytes);
             Assert.Equal(0x0102, header.Length);
             Assert.Equal(0x0A0B0C0D, header.Number);
+        }
+    
+        [Fact]
+        public void GetBytesOfAStructWithAStringSurvivesUsedMemory()
+        {
+            for (var i = 0; i < 20; i++)
+            {
+                // Leave other bytes in the heap block that GetBytes is about to be handed.
+                var size = Marshal.SizeOf(typeof(Named));
+                var used = Marshal.AllocHGlobal(size);
+                Marshal.Copy(Enumerable.Repeat((byte)0x5A, size).ToArray(), 0, used, size);
+                Marshal.FreeHGlobal(used);
+
+                var bytes = MarshalHelper.GetBytes(new Named { Code = 7, Id = 101, Name = "Номер 101" });
+
+                Assert.Equal(size, bytes.Length);
+                Assert.Equal(101, BitConverter.ToInt64(bytes, 8));
+            }
+        }
+
+        [Fact]
+        public void DeviceTimeIsReadAsUtc()
+        {
+            var parsed = DateTimeHelper.ParseUtcExact("yyyyMMddHHmmss", "20261214120000");
+
+            Assert.Equal(new DateTime(2026, 12, 14, 12, 0, 0), parsed);
+            Assert.Equal(DateTimeKind.Utc, parsed.Value.Kind);
+            Assert.Null(DateTimeHelper.ParseUtcExact("yyyyMMddHHmmss", " "));
+            Assert.Null(DateTimeHelper.ParseUtcExact("yyyyMMddHHmmss", "14.12.2026 12:00"));
+        }
+
+        [Fact]
+        public void FiscalErrorMessageComesFromTheDescription()
+        {
+            Assert.Equal("В принтере закончилась бумага", new FiscalCommunicationException(FiscalPrinterErrorType.NoPaper).Message);
+            Assert.Equal("Неизвестная ошибка", new FiscalCommunicationException(FiscalPrinterErrorType.GenericError).Message);
+            Assert.Equal((int)FiscalPrinterErrorType.NoPaper, new FiscalCommunicationException(FiscalPrinterErrorType.NoPaper).ErrorCode);
         }
     }
 }
