@@ -175,9 +175,8 @@ namespace Jalbebex.Common.DeviceIntergration.DocumentRecognition
                 {
                     int startIndex = int.Parse(substringArgs[0].Trim());
                     int length = int.Parse(substringArgs[1].Trim());
-                    // A negative length throws here, unlike the "15,-4" form described on the
-                    // property.
-                    value = recognizedValues[0].Substring(startIndex, length);
+                    // A negative count counts back from the end: "15,-4" stops before the last 4.
+                    value = recognizedValues[0].Substring(startIndex, length < 0 ? recognizedValues[0].Length - startIndex + length : length);
                 }
             }
             else if (!string.IsNullOrEmpty(propertyMapping.FormatString))
