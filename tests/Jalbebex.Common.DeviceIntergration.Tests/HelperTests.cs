@@ -23,6 +23,11 @@ namespace Jalbebex.Common.DeviceIntergration.Tests
             public int Speed { get; set; }
         }
 
+        public class ScannerSettings : DocumentRecognition.BaseSettings
+        {
+            public string Template { get; set; }
+        }
+
         [StructLayout(LayoutKind.Sequential, Pack = 1)]
         public struct Header
         {
@@ -62,6 +67,11 @@ namespace Jalbebex.Common.DeviceIntergration.Tests
             Assert.Equal("DerivedSettings", xml.Name.LocalName);
             Assert.Equal("COM3", (string)xml.Element("Port"));
             Assert.Equal(9600, (int)xml.Element("Speed"));
+
+            var scanner = XElement.Parse(new ScannerSettings { Template = "T1", IgnoreEmptyFields = true }.ToXml());
+            Assert.Equal("ScannerSettings", scanner.Name.LocalName);
+            Assert.Equal("T1", (string)scanner.Element("Template"));
+            Assert.True((bool)scanner.Element("IgnoreEmptyFields"));
         }
 
         [Fact]
