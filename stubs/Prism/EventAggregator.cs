@@ -14,16 +14,13 @@ namespace Prism.Events
 
         public TEventType GetEvent<TEventType>() where TEventType : EventBase, new()
         {
-            lock (_events)
+            EventBase existing;
+            if (!_events.TryGetValue(typeof(TEventType), out existing))
             {
-                EventBase existing;
-                if (!_events.TryGetValue(typeof(TEventType), out existing))
-                {
-                    existing = new TEventType();
-                    _events.Add(typeof(TEventType), existing);
-                }
-                return (TEventType)existing;
+                existing = new TEventType();
+                _events.Add(typeof(TEventType), existing);
             }
+            return (TEventType)existing;
         }
     }
 }

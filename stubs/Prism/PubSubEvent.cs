@@ -14,20 +14,12 @@ namespace Prism.Events
 
         public void Subscribe(Action<TPayload> action)
         {
-            lock (_subscribers)
-            {
-                _subscribers.Add(action);
-            }
+            _subscribers.Add(action);
         }
 
         public void Publish(TPayload payload)
         {
-            Action<TPayload>[] subscribers;
-            lock (_subscribers)
-            {
-                subscribers = _subscribers.ToArray();
-            }
-            foreach (var subscriber in subscribers)
+            foreach (var subscriber in _subscribers.ToArray())
             {
                 subscriber(payload);
             }
