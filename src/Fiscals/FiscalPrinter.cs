@@ -338,8 +338,9 @@ namespace Jalbebex.Common.DeviceIntergration.Fiscals
             // list to split the item in.
             if (request == null) return;
 
-            // A single unit (quantity 1 or less) can take the whole diff in its price. Otherwise
-            // one unit is split off so the rounding difference is not multiplied by the quantity.
+            // A quantity of 1 or less takes diff divided by the quantity in its price, so its total
+            // changes by diff. Otherwise one unit is split off so the rounding difference is not
+            // multiplied by the quantity.
             if (lastItem.Quantity > 1)
             {
                 // Removal comes first so the two replacement items are the only copies of this
@@ -354,7 +355,7 @@ namespace Jalbebex.Common.DeviceIntergration.Fiscals
             }
             else
             {
-                lastItem.ItemPrice += diff;
+                lastItem.ItemPrice += diff / lastItem.Quantity;
             }
 
         }
