@@ -39,7 +39,7 @@ namespace Jalbebex.Common.DeviceIntergration.DocumentRecognition
         {
             return new[]
             {
-                new RecognitionTemplate("Template 1", "T1", new [] { new RecognitionTemplateField("F1", "Document number")} ),
+                new RecognitionTemplate("Template 1", "T1", new [] { new RecognitionTemplateField("DocumentNumber", "Document number")} ),
             };
         }
 
