@@ -103,7 +103,7 @@ namespace Jalbebex.Common.DeviceIntergration.Tests
 
             // Half a unit last: the remainder of -0.005 takes a kopeck off its price.
             device.DoFiscalPrinterRequest(Sale(device, new[] { Item(100.00m, 1), Item(100.00m, 0.5m) }, Cash(100m), new FiscalCheckPayment(FiscalPaymentType.Bonus, 50m)));
-            Assert.Equal(new[] { "1 x 66.67", "0.5 x 66.66" }, driver.LastRequest.Check.CheckItems.Select(i => $"{i.Quantity:0.#} x {i.ItemPrice:0.00}"));
+            Assert.Equal(new[] { "1 x 66.67", "0.5 x 66.66" }, driver.LastRequest.Check.CheckItems.Select(i => $"{i.Quantity:0.#} x {i.ItemPrice}"));
         }
 
         [Fact]
