@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 
 using System.Text;
 using System.IO;

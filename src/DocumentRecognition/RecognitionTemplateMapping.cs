@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 
 using System.IO;
 

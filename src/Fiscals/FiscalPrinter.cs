@@ -9,9 +9,6 @@ using Common.Logging;
 
 namespace Jalbebex.Common.DeviceIntergration.Fiscals
 {
-    using System;
-    using System.Reflection;
-
     public class FiscalCommunicationException : System.ApplicationException
     {
         /// <summary>

@@ -3,7 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Xml.Serialization;
 using Common.Logging;
-using Jalbebex.Common.DeviceIntergration.KeyCard;
 
 namespace Jalbebex.Common.DeviceIntergration.KeyCard
 {
