@@ -136,7 +136,7 @@ namespace Jalbebex.Common.DeviceIntergration.DocumentRecognition
             emulator.OnScanned(this);
         }
 
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void cbIgnoreEmpty_CheckedChanged(object sender, EventArgs e)
         {
         }
 
@@ -232,7 +232,7 @@ namespace Jalbebex.Common.DeviceIntergration.DocumentRecognition
             this.cbIgnoreEmpty.TabIndex = 9;
             this.cbIgnoreEmpty.Text = "игнорировать пустые поля";
             this.cbIgnoreEmpty.UseVisualStyleBackColor = true;
-            this.cbIgnoreEmpty.CheckedChanged += new EventHandler(this.checkBox1_CheckedChanged);
+            this.cbIgnoreEmpty.CheckedChanged += new EventHandler(this.cbIgnoreEmpty_CheckedChanged);
             // 
             // checkBox1
             // 
