@@ -63,7 +63,7 @@ namespace Jalbebex.Common.DeviceIntergration.DocumentRecognition
             foreach (var property in propList)
             {
                 // Throws if Fields is null.
-                values[idx++] = ((from a in this.Fields where a.Name == property select a.Value)).FirstOrDefault();
+                values[idx++] = (from a in this.Fields where a.Name == property select a.Value).FirstOrDefault();
             }
 
             return values;
